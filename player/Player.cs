@@ -10,7 +10,7 @@ using UnityEngine.UI;
 
 public static class Player
 {
-    static readonly string Prefs = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "DressUp", "PlayerPrefs.txt");
+    static readonly string Prefs = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData, Environment.SpecialFolderOption.DoNotVerify), "DressUp", "PlayerPrefs.txt");
 
     public static void Main(string[] args)
     {
