@@ -42,7 +42,8 @@ public static class Player
         }
         else if (command == "tap" && words.Length == 2)
         {
-            Toggle toggle = GameObject.Find(words[1]) ? GameObject.Find(words[1]).GetComponent<Toggle>() : null;
+            GameObject target = GameObject.Find(words[1]);
+            Toggle toggle = target ? target.GetComponent<Toggle>() : null;
             if (toggle == null)
             {
                 Console.WriteLine("no toggle on screen named " + words[1]);
