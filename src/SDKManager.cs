@@ -42,6 +42,7 @@ public class SDKManager : MonoBehaviour
         if (instance)
         {
             DestroyImmediate(gameObject);
+            return;
         }
         else
         {
@@ -319,6 +320,7 @@ public class SDKManager : MonoBehaviour
         }
         AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
         AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity");
+        jc.Dispose();
         if (jo != null)
         {
             print("onShow调用++++++++++++++++++++++++++++++++");
