@@ -80,9 +80,7 @@ public class SDKManager : MonoBehaviour
             using (AndroidJavaClass androidJavaClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
             {
                 AndroidJavaObject androidJavaObject = androidJavaClass.GetStatic<AndroidJavaObject>("currentActivity");
-                bool isShow = androidJavaObject.Call<bool>("isInterstitialAdHide", id);
-
-                return isShow;
+                return androidJavaObject.Call<bool>("isInterstitialAdHide", id);
             }
 
         }
