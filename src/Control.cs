@@ -100,8 +100,7 @@ public class Control : MonoBehaviour
         {
             // A saved 1 means full volume and any other value means silent; with no saved key the
             // volume is left as it is.
-            int a = PlayerPrefs.GetInt("GameSound");
-            if (a == 1)
+            if (PlayerPrefs.GetInt("GameSound") == 1)
             {
                 AudioListener.volume = 1;
             }
@@ -115,15 +114,14 @@ public class Control : MonoBehaviour
         {
             if (PlayerPrefs.HasKey("GameSound"))
             {
-                int b = PlayerPrefs.GetInt("GameSound");
-                if (b == 1)
+                if (PlayerPrefs.GetInt("GameSound") == 1)
                 {
 
-                    soundBtn.GetComponent<Toggle>().isOn = true;
+                    soundBtn.isOn = true;
                 }
                 else
                 {
-                    soundBtn.GetComponent<Toggle>().isOn = false;
+                    soundBtn.isOn = false;
                 }
             }
             StartCoroutine(StartPlayBtn());
