@@ -62,7 +62,7 @@ public class Control : MonoBehaviour
     /// Static so it survives the load into GameScene: true shows Girl1 first, false shows Girl2
     /// first.
     /// </summary>
-    public static bool theme;
+    public static bool girl1First;
     int run1;
     int run2;
 
@@ -130,7 +130,7 @@ public class Control : MonoBehaviour
         if (SceneManager.GetActiveScene().name == "GameScene")
         {
 
-            if (theme)
+            if (girl1First)
             {
                 Girl2.SetActive(false);
                 GirlList2.SetActive(false);
@@ -363,9 +363,9 @@ public class Control : MonoBehaviour
         yield return new WaitForSeconds(1f);
         StartCoroutine(MoveState());
 
-        // theme is set before the load so that GameScene's Start can pick Girl1 as the first girl
-        // shown.
-        theme = true;
+        // girl1First is set before the load so that GameScene's Start can pick Girl1 as the first
+        // girl shown.
+        girl1First = true;
         yield return new WaitForSeconds(2f);
 
         SceneManager.LoadScene("GameScene");
@@ -394,7 +394,7 @@ public class Control : MonoBehaviour
         StartCoroutine(MoveState());
 
         // false makes GameScene start with Girl2.
-        theme = false;
+        girl1First = false;
         yield return new WaitForSeconds(2f);
 
         SceneManager.LoadScene("GameScene");
