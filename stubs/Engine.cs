@@ -108,7 +108,7 @@ namespace UnityEngine
 
         public static void Frame()
         {
-            now += (double)Time.deltaTime;
+            now += Time.deltaTime;
             foreach (MonoBehaviour b in Behaviours())
             {
                 if (!b.started && b && b.gameObject.activeInHierarchy)
